@@ -1618,7 +1618,7 @@ public class HomeManger : MonoBehaviour
         for (int i = 0; i < count; i++)
         {
             CharTabScript cT = chPurchaseTab.GetChild(i).GetComponent<CharTabScript>() as CharTabScript;
-            if (cT.chState.Equals("noPurchase"))
+            if (cT.chState.Equals(ChState.noPurchase))
             {
                 if (int.Parse(cT.price) < lowestPrice)
                 {
@@ -1768,10 +1768,10 @@ public class HomeManger : MonoBehaviour
 
         isTutComplete = true;
 
-        // The 20-gold tutorial reward is meant to be given once, but isTutGold is only read here
-        // and set to false in PlayGame.
+        // The 20-gold tutorial reward is given once: isTutGold is saved as true when it is paid.
         if (bool.Parse(EncryptSystem.EncryptC.GetString("isTutGold", EncryptSystem.EncryptC.SecKey())).Equals(false))
         {
+            EncryptSystem.EncryptC.SetString("isTutGold", true.ToString(), EncryptSystem.EncryptC.SecKey());
             GoldUpdate("20");
             goldFx.Play();
             inGameGold.GetComponent<Animator>().SetBool("isAnim", true);
