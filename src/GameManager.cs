@@ -248,6 +248,8 @@ public class GameManager : MonoBehaviour
 			GT.name = "StepCube" + stepCubeCount.ToString ("D4");
             Debug.Log(GT.name);
 			GT.GetComponent<CubeController> ().boxNumber = stepCubeCount;
+			// A reused cube may still carry the fish flags of its last round; the first cubes have no fish.
+			GT.GetComponent<CubeController> ().isObstFish = GT.GetComponent<CubeController> ().isGoldFish = false;
 			GT.gameObject.SetActive (true);
 
 			GT.localPosition = new Vector3 (0, 0, (4 * stepCubeCount));
