@@ -28,7 +28,6 @@ public class Runner
         Application.quitting = false;
         Application.levelToLoad = null;
         Time.timeScale = 1;
-        DataStorageScript.playerSelNum = 0;
         UnityEngine.Advertisements.Advertisement.result = UnityEngine.Advertisements.ShowResult.Finished;
     }
 

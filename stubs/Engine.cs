@@ -334,6 +334,7 @@ namespace UnityEngine
             var source = original as GameObject ?? ((Component)(Object)original).gameObject;
             var map = new Dictionary<Object, Object>();
             var copy = Clone(source, map);
+            copy.name += "(Clone)";
             foreach (var c in map.Values.OfType<Component>())
                 if (!(c is Transform)) Remap(c, map);
             Refresh(copy);
@@ -342,7 +343,7 @@ namespace UnityEngine
 
         static GameObject Clone(GameObject source, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(source.name + "(Clone)") { active = source.active };
+            var go = new GameObject(source.name) { active = source.active };
             map[source] = go;
             map[source.transform] = go.transform;
             go.transform.localPosition = source.transform.localPosition;
