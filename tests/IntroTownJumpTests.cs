@@ -68,18 +68,19 @@ public class IntroTownJumpTests
     }
 
     static Transform Row => Play.Obj("StepCubes").transform;
+    static int Cubes => Enumerable.Range(0, Row.childCount).Count(i => Row.GetChild(i).GetComponent<CubeController>() != null);
 
     [Fact]
     public void JumpRoundStartsOnLoadAndEachButtonOrKeyJumpsAndScores()
     {
         var play = new Play("jump");
         Assert.Contains("Score: 0000", play.Out);
-        Assert.Equal(6, Row.childCount);
+        Assert.Equal(6, Cubes);
         play.Do("tap RedBtn");
-        Assert.Equal(7, Row.childCount);
+        Assert.Equal(7, Cubes);
         Assert.Contains("Score: 0001", play.Do("wait 0.3"));
         Play.Near(-4, Row.localPosition.z);
-        Assert.Equal(6, Row.childCount);
+        Assert.Equal(6, Cubes);
         Assert.Contains("Score: 0002", play.Do("tap GreenBtn", "wait 0.3"));
         Assert.Contains("Score: 0003", play.Do("key Z", "wait 0.3"));
         Assert.Contains("Score: 0004", play.Do("key X", "wait 0.3"));
