@@ -100,6 +100,7 @@ public class HomeManger : MonoBehaviour
     //Previous Win For CharPch Win 
     private GameObject previousWin;
     private GameObject goldPreWin;
+    private Locate goldPreLocate;
 
     [SerializeField]
     private GameObject playWin;
@@ -497,6 +498,7 @@ public class HomeManger : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
 
         //Window 팝업
+        goldPreLocate = eCon.nowLocate;
         eCon.nowLocate = Locate.goldPurchase;
         pWin.SetActive(false);
         goldPurchaseWin.SetActive(true);
@@ -511,6 +513,7 @@ public class HomeManger : MonoBehaviour
     {
         yield return new WaitForSeconds(0.5f);
         //Window 팝업
+        eCon.nowLocate = goldPreLocate;
         goldPreWin.SetActive(true);
         goldPurchaseWin.SetActive(false);
     }
@@ -1485,6 +1488,7 @@ public class HomeManger : MonoBehaviour
 
     public void HideBestScoreWin()
     {
+        eCon.nowLocate = Locate.inGameEnd;
         bestScoreWin.SetActive(false);
         ShowGameEndWin();
     }
