@@ -7,7 +7,7 @@ using System.Linq;
 string data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "steps-example");
 int dataAt = Array.IndexOf(args, "--data");
 if (dataAt >= 0) data = args[dataAt + 1];
-string scene = args.Where((a, i) => !a.StartsWith("--") && i != dataAt + 1).FirstOrDefault() ?? "intro";
+string scene = args.Where((a, i) => !a.StartsWith("--") && (dataAt < 0 || i != dataAt + 1)).FirstOrDefault() ?? "intro";
 
 var runner = new Runner(data, args.Contains("--android"));
 runner.Open(scene).ForEach(Console.WriteLine);

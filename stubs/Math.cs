@@ -37,7 +37,6 @@ namespace UnityEngine
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 Lerp(Vector2 a, Vector2 b, float t) => new Vector2(Mathf.Lerp(a.x, b.x, t), Mathf.Lerp(a.y, b.y, t));
-        public override string ToString() => $"({x:F1}, {y:F1})";
     }
 
     /// <summary>A rotation, kept as a System.Numerics quaternion; Euler angles apply Z, then X, then Y.</summary>
@@ -105,7 +104,6 @@ namespace UnityEngine
         public static Color black => new Color(0, 0, 0, 1);
         public static Color Lerp(Color x, Color y, float t) =>
             new Color(Mathf.Lerp(x.r, y.r, t), Mathf.Lerp(x.g, y.g, t), Mathf.Lerp(x.b, y.b, t), Mathf.Lerp(x.a, y.a, t));
-        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
     public struct Rect

@@ -91,8 +91,7 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        public bool isPlaying;
-        public void Play() => isPlaying = true;
+        public void Play() { }
         public void Rewind() { }
     }
 
