@@ -177,7 +177,7 @@ public class HomeTests
         Home.End(play);
         Assert.Equal("1", Home.Saved("bestScore"));
         Assert.Contains("GameEndType01 shown", play.Out.Skip(play.Out.LastIndexOf("GameEndType01 hidden")));
-        typeof(HomeManger).GetField("adsGoldInterval", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Home.Mgr, "0");
+        Scenes.Set(Home.Mgr, new { adsGoldInterval = "0" });
         play.Do("tap PlayGame", "wait 0.6");
         Home.Jump(play);
         Home.Jump(play);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -33,14 +32,7 @@ class Play
     public static GameObject Obj(string name) => Engine.Objects.First(o => o.name == name);
     public static T Get<T>(string name) => Obj(name).GetComponent<T>();
 
-    public static T Field<T>(object target, string name)
-    {
-        for (var t = target.GetType(); ; t = t.BaseType)
-        {
-            var f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null) return (T)f.GetValue(target);
-        }
-    }
+    public static T Field<T>(object target, string name) => (T)Scenes.Field(target.GetType(), name).GetValue(target);
 
     public static void Near(float expected, float actual, float within = 0.01f) =>
         Assert.True(Math.Abs(expected - actual) <= within, $"expected {expected} but was {actual}");
