@@ -321,7 +321,7 @@ public class HomeManger : MonoBehaviour
     public UnityEngine.UI.Text tutModeOnOffText;
     public void TutOnOff()
     {
-        if (isTutOn.Equals(false))
+        if (isTutComplete.Equals(true))
         {
             isTutOn = true;
             tutModeOnOffText.text = "ON";
@@ -341,7 +341,7 @@ public class HomeManger : MonoBehaviour
 
     private void TutOnOffConst()
     {
-        if (isTutOn.Equals(true))
+        if (isTutComplete.Equals(false))
         {
             tutModeOnOffText.text = "ON";
             tutModeOnOffText.color = new Color(255f / 255f, 62f / 255f, 43f / 255f, 255f / 255f);
@@ -1526,6 +1526,7 @@ public class HomeManger : MonoBehaviour
     public void GoToHome()
     {
         isAlreadyContinue = false;
+        isPause = false;
         Time.timeScale = 1f;
         eCon.nowLocate = Locate.home;
         StartCoroutine(GoToHomeI());

@@ -16,7 +16,7 @@ static class Home
     public static Play Run(string data = null)
     {
         var play = new Play("home", data: data);
-        play.Do("tap TutOnOff", "tap TutOnOff", "tap PlayGame", "wait 0.6");
+        play.Do("tap TutOnOff", "tap PlayGame", "wait 0.6");
         return play;
     }
 

@@ -20,6 +20,9 @@ public class MenuTests
         Assert.Contains("PausePanel hidden", play.Do("tap Pause"));
         Assert.Equal(1, Time.timeScale);
         Assert.False(blur.enabled);
+        play.Do("tap Pause", "tap GoToHome", "wait 0.6", "tap PlayGame", "wait 0.6");
+        Assert.Contains("PausePanel shown", play.Do("tap Pause"));
+        play.Do("tap Pause");
         Home.Jump(play, right: false);
         play.Do("wait 1");
         Assert.DoesNotContain("PausePanel shown", play.Do("tap Pause"));
@@ -31,11 +34,11 @@ public class MenuTests
         var play = new Play("home");
         var shown = play.Do("tap ToggleInfo");
         Assert.Contains("InfoPanel shown", shown);
-        Assert.Contains("TutMode: OFF", shown);
-        Assert.Contains("TutMode: ON", play.Do("tap TutOnOff"));
-        Assert.Equal("False", Home.Saved("isTutComplete"));
+        Assert.Contains("TutMode: ON", shown);
         Assert.Contains("TutMode: OFF", play.Do("tap TutOnOff"));
         Assert.Equal("True", Home.Saved("isTutComplete"));
+        Assert.Contains("TutMode: ON", play.Do("tap TutOnOff"));
+        Assert.Equal("False", Home.Saved("isTutComplete"));
         Assert.Contains("InfoPanel hidden", play.Do("tap ToggleInfo"));
     }
 
@@ -59,7 +62,7 @@ public class MenuTests
         Assert.Contains("InfoPanel hidden", play.Do("tap ToggleInfo", "key Escape"));
         Assert.Contains("CharShopWin hidden", play.Do("tap ShowCharPurchaseWin", "wait 0.6", "key Escape", "wait 0.6"));
         Assert.Contains("GoldShopWin hidden", play.Do("tap ShowGoldPurchaseWin", "wait 0.6", "key Escape", "wait 0.6"));
-        play.Do("tap TutOnOff", "tap TutOnOff", "tap PlayGame", "wait 0.6");
+        play.Do("tap TutOnOff", "tap PlayGame", "wait 0.6");
         Assert.Contains("PausePanel shown", play.Do("key Escape"));
         Assert.Contains("PausePanel hidden", play.Do("key Escape"));
         Home.Jump(play);
@@ -97,7 +100,7 @@ public class MenuTests
         Assert.Equal(1, pedestal.childCount);
         Assert.Equal(Play.Get<CharSetScript>("Char1").keyColor, pedestal.GetChild(0).GetComponent<CharSetScript>().keyColor);
         Assert.Contains("HomeWin shown", play.Do("tap HideCharPurchaseWin", "wait 0.6"));
-        play.Do("tap TutOnOff", "tap TutOnOff", "tap PlayGame", "wait 0.6");
+        play.Do("tap TutOnOff", "tap PlayGame", "wait 0.6");
         Assert.Equal("Char1(Clone)", Play.Obj("CharPos").transform.GetChild(1).name);
         Home.End(play);
         play.Do("tap HideBestScoreWin");
