@@ -163,28 +163,36 @@ public static partial class Scenes
             s.Window(window);
         s.Window("InfoPanel", () => infoAnim.GetBool("show"));
 
-        s.Button("PlayGame", hMgr);
-        s.Button("ClickLeftCon", hMgr, controllers[0].GetComponent<Animator>());
-        s.Button("ClickRightCon", hMgr, controllers[1].GetComponent<Animator>());
-        s.Button("ShowAdsContinue", ads, also: () => continueWin.SetActive(false));
-        s.Button("InGameEnd", hMgr, also: () => continueWin.SetActive(false));
+        s.Button("PlayGame", hMgr, on: homeWin);
+        s.Button("PlayGame", hMgr, on: gameEnd);
+        s.Button("ClickLeftCon", hMgr, controllers[0].GetComponent<Animator>(), playWin);
+        s.Button("ClickRightCon", hMgr, controllers[1].GetComponent<Animator>(), playWin);
+        s.Button("Pause", hMgr, on: playWin);
+        s.Button("ShowAdsContinue", ads, on: continueWin, also: () => continueWin.SetActive(false));
+        s.Button("InGameEnd", hMgr, on: continueWin, also: () => continueWin.SetActive(false));
+        s.Button("ShowAdsReward", ads, on: endTypes[1]);
+        s.Button("AddPresentGold", hMgr, on: endTypes[2]);
+        s.Button("GoToHome", hMgr, on: gameEnd);
+        s.Button("GoToHome", hMgr, on: pausePanel);
         s.Button("ShowCharPurchaseWin", hMgr, homeWin, homeWin);
         s.Button("ShowCharPurchaseWin", hMgr, gameEnd, gameEnd);
+        s.Button("HideCharPurchaseWin", hMgr, on: charShop);
         s.Button("ShowGoldPurchaseWin", hMgr, homeWin, homeWin);
         s.Button("ShowGoldPurchaseWin", hMgr, charShop, charShop);
+        s.Button("HideGoldPurchaseWin", hMgr, on: goldShop);
+        s.Button("AskPurchase", hMgr, on: goldShop);
+        s.Button("StartPurchaseItem", iab, on: goldShop);
+        s.Button("InAppPurchase_iOS", ios, on: goldShop);
+        s.Button("RestorePurchase", ios, on: goldShop);
         s.Button("ToggleInfo", hMgr, info);
         s.Button("ShowWhitePanel", hMgr, whitePanel);
         s.Button("SpriteChange", hMgr, musicOff);
-        foreach (var name in new[] { "HideCharPurchaseWin", "HideGoldPurchaseWin", "HideBestScoreWin", "GoToHome", "Pause", "TutOnOff", "ToggleMusic",
-            "ToggleSound", "BtnSound", "AddPresentGold", "AskPurchase", "OpenFB", "OpenGooglePlayPage", "GetLeaderBoard", "GetAchievements",
-            "ShareScreenshotV", "DestroyGoogleAdmob" })
+        foreach (var name in new[] { "HideBestScoreWin", "TutOnOff", "ToggleMusic", "ToggleSound", "BtnSound", "OpenFB", "OpenGooglePlayPage",
+            "GetLeaderBoard", "GetAchievements", "ShareScreenshotV", "DestroyGoogleAdmob" })
             s.Button(name, hMgr);
-        s.Button("ShowAdsReward", ads);
-        s.Button("StartPurchaseItem", iab);
-        s.Button("InAppPurchase_iOS", ios);
-        s.Button("RestorePurchase", ios);
+        s.Button("ShowAdsDefault", ads);
         s.Button("AnimEnd", null, text => playWin.SendMessage("AnimEnd"));
         s.Button("ScnChangeFalse", null, text => whitePanel.SendMessage("ScnChangeFalse"));
-        s.Button("CharTab", null, text => tabs.transform.GetChild(int.Parse(text)).GetComponent<CharTabScript>().ClickTab());
+        s.Button("CharTab", charShop, text => tabs.transform.GetChild(int.Parse(text)).GetComponent<CharTabScript>().ClickTab());
     }
 }

@@ -33,7 +33,12 @@ public class Runner
 
     public List<string> Open(string scene) => Capture(() => Load(scene));
 
-    public List<string> Do(string command) => Capture(() => Run(command.Trim()));
+    /// <summary>Runs a command; an exception a script throws is logged, as the engine's console does.</summary>
+    public List<string> Do(string command) => Capture(() =>
+    {
+        try { Run(command.Trim()); }
+        catch (Exception e) { Console.WriteLine(e.GetType().Name + ": " + e.Message); }
+    });
 
     List<string> Capture(Action action)
     {

@@ -13,18 +13,21 @@ public class Scene
     /// <summary>
     /// A button named after the method it calls on target, as its onClick would: arg is the fixed argument
     /// the scene gives it, else the tapped text converted to the method's parameter; also runs after it.
-    /// Where several buttons share a name, the one on the shown window (on) is pressed.
+    /// A button is pressed only while its window (on) is shown; where several share a name, the shown one.
     /// </summary>
     public void Button(string method, Component target, object arg = null, GameObject on = null, Action also = null) =>
         Button(method, on, text =>
         {
             var parameters = Engine.Method(target.GetType(), method).GetParameters();
             object[] args = arg != null ? new[] { arg }
-                : text != null && parameters.Length > 0 ? new[] { Convert.ChangeType(text, parameters[0].ParameterType, CultureInfo.InvariantCulture) }
-                : new object[0];
+                : parameters.Length == 0 || text == null && parameters[0].HasDefaultValue ? new object[0]
+                : new[] { text != null ? Convert.ChangeType(text, parameters[0].ParameterType, CultureInfo.InvariantCulture) : Empty(parameters[0].ParameterType) };
             Engine.Call(target, method, args);
             also?.Invoke();
         });
+
+    /// <summary>What a button left empty in the editor passes: an empty text, 0 or false.</summary>
+    static object Empty(Type type) => type == typeof(string) ? "" : type.IsValueType ? Activator.CreateInstance(type) : null;
 
     public void Button(string name, GameObject on, Action<string> press)
     {
@@ -43,6 +46,7 @@ public class Scene
             return;
         }
         var button = all.FirstOrDefault(b => b.on == null || b.on.activeInHierarchy);
-        (button.press ?? all[0].press)(arg);
+        if (button.press == null) Console.WriteLine(name + " is not on screen");
+        else button.press(arg);
     }
 }

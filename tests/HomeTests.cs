@@ -33,16 +33,18 @@ public class HomeTests
         Assert.NotEqual(size, Play.Get<Text>("RedHint").fontSize);
         play.Do("tap ClickRightCon", "wait 0.4");
         Assert.Equal(0, Home.Score);
-        play.Do("tap GoToHome", "wait 0.6");
+        play.Do("tap Pause", "tap GoToHome", "wait 0.6");
         Home.Tutorial(play);
         Assert.Equal(9, Home.Score);
         Assert.Equal("20", Home.Saved("Gold"));
         Assert.Equal("True", Home.Saved("isTutComplete"));
         Assert.Contains(play.Out, l => l.StartsWith("Social.ReportProgress TUTORIAL_ACHIEVEMENT_ID_PLACEHOLDER"));
-        play.Do("tap TutOnOff", "tap GoToHome", "wait 0.6");
+        play.Do("tap TutOnOff", "tap Pause", "tap GoToHome", "wait 0.6");
         Home.Tutorial(play);
         Assert.Equal(9, Home.Score);
         Assert.Equal("20", Home.Saved("Gold"));
+        play.Do("tap ToggleInfo");
+        Assert.Equal("OFF", Play.Get<Text>("TutMode").text);
     }
 
     [Fact]
@@ -161,6 +163,7 @@ public class HomeTests
         Assert.Contains(end, l => l.StartsWith("Social.ReportScore " + Home.Score));
         Assert.Contains(end, l => l.StartsWith("Social.ReportProgress ACHIEVEMENT_10"));
         Assert.Contains("BestScore: BESTSCORE: " + Home.Score, end);
+        Assert.Equal(new[] { "ShowAdsContinue is not on screen", "PlayGame is not on screen" }, play.Do("tap ShowAdsContinue", "tap PlayGame"));
         var gameEnd = play.Do("tap HideBestScoreWin");
         Assert.Contains("GameEndWin shown", gameEnd);
         Assert.Contains("GameEndType03 shown", gameEnd);
@@ -202,9 +205,11 @@ public class HomeTests
     public void PresentAndAdsGoldArePaidOnceAGame()
     {
         var play = Home.Run();
+        Assert.Equal(new[] { "Ad shown (defaultZone): Finished", "AdsResult: Finished" }, play.Do("tap ShowAdsDefault"));
         Home.End(play);
-        play.Do("tap AddPresentGold", "tap AddPresentGold");
+        play.Do("tap HideBestScoreWin", "tap AddPresentGold", "tap AddPresentGold");
         Assert.Equal("5", Home.Saved("Gold"));
+        Scenes.Set(Home.Mgr, new { adsGoldInterval = "0" });
         play.Do("tap PlayGame", "wait 0.6");
         Home.End(play);
         play.Do("tap ShowAdsReward", "tap ShowAdsReward");
@@ -222,7 +227,7 @@ public class HomeTests
         var play = Home.Run();
         Home.Jump(play);
         Home.End(play);
-        var home = play.Do("tap GoToHome", "wait 0.6");
+        var home = play.Do("tap HideBestScoreWin", "tap GoToHome", "wait 0.6");
         Assert.Contains("HomeWin shown", home);
         Assert.Contains("PlayWin hidden", home);
         Assert.Equal(new[] { 100, 20, 20 }, new[] { "Steps", "Golds", "Greys" }.Select(n => Play.Obj(n).transform.childCount));

@@ -11,7 +11,10 @@ public class TestSceneTests
         var play = new Play("amincam");
         play.Do("tap keyrecieve hello");
         Assert.Contains("ScreenText: \\nhello\\nworld", play.Do("tap keyrecieve world"));
-        Assert.Contains("ScreenText: ", play.Do("tap clearText"));
+        Assert.Contains("ScreenText: \\nhello\\nworld\\n", play.Do("tap keyrecieve"));
+        var after = play.Do("wait", "tap clearText");
+        Assert.StartsWith("ArgumentNullException: ", after[0]);
+        Assert.Contains("ScreenText: ", after);
         play.Do("key Escape");
         Assert.True(Application.quitting);
     }
