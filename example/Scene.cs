@@ -20,8 +20,8 @@ public class Scene
         {
             var parameters = Engine.Method(target.GetType(), method).GetParameters();
             object[] args = arg != null ? new[] { arg }
-                : parameters.Length == 0 || text == null && parameters[0].HasDefaultValue ? new object[0]
-                : new[] { text != null ? Convert.ChangeType(text, parameters[0].ParameterType, CultureInfo.InvariantCulture) : Empty(parameters[0].ParameterType) };
+                : parameters.Length == 0 ? new object[0]
+                : new[] { text == null ? Empty(parameters[0].ParameterType) : Convert.ChangeType(text, parameters[0].ParameterType, CultureInfo.InvariantCulture) };
             Engine.Call(target, method, args);
             also?.Invoke();
         });

@@ -317,13 +317,11 @@ public class HomeManger : MonoBehaviour
 
 
     //Tut On OFF
-    private bool isTutOn;
     public UnityEngine.UI.Text tutModeOnOffText;
     public void TutOnOff()
     {
         if (isTutComplete.Equals(true))
         {
-            isTutOn = true;
             tutModeOnOffText.text = "ON";
             tutModeOnOffText.color = new Color(255f / 255f, 62f / 255f, 43f / 255f, 255f / 255f);
             EncryptSystem.EncryptC.SetString("isTutComplete", false.ToString(), EncryptSystem.EncryptC.SecKey());
@@ -331,7 +329,6 @@ public class HomeManger : MonoBehaviour
         }
         else
         {
-            isTutOn = false;
             tutModeOnOffText.text = "OFF";
             tutModeOnOffText.color = new Color(51f / 255f, 225f / 255f, 251f / 255f, 255f / 255f);
             EncryptSystem.EncryptC.SetString("isTutComplete", true.ToString(), EncryptSystem.EncryptC.SecKey());
