@@ -100,6 +100,7 @@ public class HomeTests
         Home.Jump(play);
         Home.Jump(play);
         Assert.Equal(score + (streak + 1) + (streak + 2), Home.Score);
+        while (Home.Next.sClr == stepClr.grey) Home.Jump(play);
         score = Home.Score;
         Home.Jump(play, right: false);
         Assert.Equal(score, Home.Score);
