@@ -97,7 +97,7 @@ public class GameManager : MonoBehaviour
     [SerializeField]
     private Vector3 bgDefalutPos = new Vector3(0, 0, 35);
     [SerializeField]
-    private Vector3 bgMoveSpeed = new Vector3(0, -1);
+    private Vector3 bgMoveSpeed = new Vector3(0, 0, -1);
 
     [SerializeField]
     private Transform bghouses01;
@@ -201,10 +201,12 @@ public class GameManager : MonoBehaviour
         {
             if (stepCubeS.GetChild(0).GetComponent<CubeController>().isObstFish.Equals(true))
             {
+                stepCubeS.GetChild(0).GetComponent<CubeController>().fish.gameObject.SetActive(false);
                 stepCubeS.GetChild(0).GetComponent<CubeController>().fish.parent = obstFishIPT;
                 i++;
             } else if (stepCubeS.GetChild(0).GetComponent<CubeController>().isGoldFish.Equals(true))
             {
+                stepCubeS.GetChild(0).GetComponent<CubeController>().fish.gameObject.SetActive(false);
                 stepCubeS.GetChild(0).GetComponent<CubeController>().fish.parent = goldFishIPT;
                 i++;
             }
@@ -630,6 +632,8 @@ public class GameManager : MonoBehaviour
 
                 // 밟은 발판 칼라 체크 
                 BColor bColor = cubes[0].GetComponent<CubeController>().boxColor;
+                // A wrong colour ends the round.
+                gameEnd = !bColor.Equals(selectedColor);
 
 
                 // 캐릭터 애니메이션 초기화.

@@ -68,6 +68,16 @@ public class IntroTownJumpTests
     }
 
     static Transform Row => Play.Obj("StepCubes").transform;
+    static CubeController Next => Play.Get<GameManager>("GameManager").cubes[1].GetComponent<CubeController>();
+
+    /// <summary>Jumps with the next cube's colour, once a colour change that would fall within the jump has passed.</summary>
+    static void Hop(Play play)
+    {
+        var next = Next;
+        while (Play.Field<float>(next, "clrChangeSpendTime") + 0.3f >= Play.Field<float>(next, "clrChangeTime")) play.Do("wait 0.1");
+        if (next.boxColor == BColor.Mix) play.Do("tap RedBtn", "tap GreenBtn", "wait 0.3");
+        else play.Do(next.boxColor == BColor.Red ? "tap RedBtn" : "tap GreenBtn", "wait 0.3");
+    }
     static int Cubes => Enumerable.Range(0, Row.childCount).Count(i => Row.GetChild(i).GetComponent<CubeController>() != null);
 
     [Fact]
@@ -76,15 +86,24 @@ public class IntroTownJumpTests
         var play = new Play("jump");
         Assert.Contains("Score: 0000", play.Out);
         Assert.Equal(6, Cubes);
+        Next.boxColor = BColor.Red;
         play.Do("tap RedBtn");
         Assert.Equal(7, Cubes);
         Assert.Contains("Score: 0001", play.Do("wait 0.3"));
         Play.Near(-4, Row.localPosition.z);
         Assert.Equal(6, Cubes);
+        Next.boxColor = BColor.Green;
         Assert.Contains("Score: 0002", play.Do("tap GreenBtn", "wait 0.3"));
+        Next.boxColor = BColor.Red;
         Assert.Contains("Score: 0003", play.Do("key Z", "wait 0.3"));
+        Next.boxColor = BColor.Green;
         Assert.Contains("Score: 0004", play.Do("key X", "wait 0.3"));
         Play.Near(-16, Row.localPosition.z);
+        var houses = Play.Obj("BgHouses01").transform.position;
+        Play.Near(-1, houses.z, 0.1f);
+        Play.Near(0, houses.y);
+        Next.boxColor = BColor.Red;
+        Assert.Contains("으앙 듀금!", play.Do("key X", "wait 0.3"));
     }
 
     [Fact]
@@ -92,7 +111,8 @@ public class IntroTownJumpTests
     {
         var play = new Play("jump");
         var slider = Play.Get<Slider>("EndTimeSlider");
-        play.Do("tap RedBtn", "wait 3");
+        Hop(play);
+        play.Do("wait 2.7");
         Assert.True(slider.value < 0.7f, slider.value.ToString());
         Assert.Contains("으앙 듀금!", play.Do("wait 4.5"));
         Assert.DoesNotContain("StartWindow shown", play.Do("wait 1"));
@@ -110,7 +130,7 @@ public class IntroTownJumpTests
     public void JumpCubesCycleColoursFromStageStepOneWithARippleHint()
     {
         var play = new Play("jump");
-        for (int i = 0; i < 16; i++) play.Do(i % 2 == 0 ? "tap RedBtn" : "key X", "wait 0.3");
+        for (int i = 0; i < 16; i++) Hop(play);
         var cubes = Play.Get<GameManager>("GameManager").cubes.Select(t => t.GetComponent<CubeController>()).ToList();
         Assert.All(cubes.Where(c => c.boxNumber < 20), c => Assert.False(c.waterWave[0].gameObject.activeSelf));
         var cycling = cubes.Single(c => c.boxNumber == 20);
@@ -130,6 +150,7 @@ public class IntroTownJumpTests
     {
         var play = new Play("jump");
         var game = Play.Get<GameManager>("GameManager");
+        Next.boxColor = BColor.Mix;
         play.Do("tap RedBtn", "wait 0.05", "tap GreenBtn", "wait 0.03");
         Assert.Equal(BColor.Mix, Play.Field<BColor>(game, "selectedColor"));
         play.Do("wait 0.3", "tap GreenBtn", "wait 0.15", "tap RedBtn", "wait 0.03");
@@ -141,9 +162,10 @@ public class IntroTownJumpTests
     {
         var play = new Play("jump");
         var game = Play.Get<GameManager>("GameManager");
-        play.Do("tap RedBtn", "wait 0.3", "wait 2");
+        Hop(play);
+        play.Do("wait 2");
         float before = Play.Field<float>(game, "timeToEnd");
-        play.Do("tap RedBtn", "wait 0.3");
+        Hop(play);
         Play.Near(before + 0.3f - 1.2f, Play.Field<float>(game, "timeToEnd"), 0.05f);
     }
 
@@ -157,13 +179,14 @@ public class IntroTownJumpTests
         {
             for (int i = 0; i < (round % 2 == 0 ? 30 : 2); i++)
             {
-                play.Do("tap RedBtn", "wait 0.3");
+                Hop(play);
                 var fish = Enumerable.Range(0, Row.childCount).Select(Row.GetChild).Where(t => t.GetComponent<CubeController>() == null).ToList();
                 Assert.All(fish, f => Assert.Contains(game.cubes, c => c.GetComponent<CubeController>().fish == f));
                 Assert.Equal(20, fish.Count + pools.Sum(p => p.childCount));
             }
             play.Do("wait 12", "tap StartBtnDown");
             Assert.Equal(new[] { 10, 10 }, pools.Select(p => p.childCount));
+            Assert.All(pools.SelectMany(p => Enumerable.Range(0, p.childCount).Select(p.GetChild)), f => Assert.False(f.gameObject.activeSelf));
             Assert.Equal(6, Row.childCount);
         }
     }
