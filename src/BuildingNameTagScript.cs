@@ -86,8 +86,10 @@ public class BuildingNameTagScript : MonoBehaviour {
 					guidePortrait.GetComponent<Image> ().sprite = guideSprite [2];
 					break;
 				}
-				// The guide parts pop in 0.2s apart once the tag stops.
-				StartCoroutine (ShowGuide ());
+				// For a building with a guide, the guide parts pop in 0.2s apart once the tag stops.
+				if (isShowGuide) {
+					StartCoroutine (ShowGuide ());
+				}
 				transform.localPosition = showValue;
 				Debug.Log ("position Value :: " + transform.localPosition);
 				bState = BuildingTagState.idleOn;

@@ -54,7 +54,9 @@ public class IntroTownJumpTests
     {
         var play = new Play("town");
         Assert.DoesNotContain("NameTag shown", play.Do("tap SelectBtn", "wait 1"));
-        play.Do("tap RightBtn true", "wait 1", "tap RightBtn false");
+        Assert.Contains("BuildingName: House", play.Do("tap LeftBtn true", "wait 2", "tap LeftBtn false", "tap SelectBtn", "wait 1"));
+        Assert.Equal(new[] { 0f, 0f, 0f }, new[] { "HalfBlk", "GuidePortrait", "TextBubble" }.Select(n => Play.Obj(n).transform.localScale.x));
+        play.Do("tap RightBtn true", "wait 3", "tap RightBtn false");
         var shown = play.Do("tap SelectBtn", "wait 0.55");
         Assert.Contains("NameTag shown", shown);
         Assert.Contains("BuildingName: TownHall", shown);
