@@ -29,6 +29,7 @@ public class Runner
         Application.levelToLoad = null;
         Time.timeScale = 1;
         UnityEngine.Advertisements.Advertisement.result = UnityEngine.Advertisements.ShowResult.Finished;
+        UnityEngine.Advertisements.Advertisement.ready = true;
     }
 
     public List<string> Open(string scene) => Capture(() => Load(scene));

@@ -1384,9 +1384,9 @@ public class HomeManger : MonoBehaviour
         blueTextScale.enabled = false;
 
 
-        // interstitialCount counts games as a two-digit string, so the compare works only if
-        // interstitilaViewCount also has two digits, such as "05".
-        if (interstitialCount.Equals(interstitilaViewCount))
+        // interstitialCount counts games as a two-digit string; a continue counts again, so the
+        // count can pass interstitilaViewCount and is compared as a number.
+        if (int.Parse(interstitialCount) >= int.Parse(interstitilaViewCount))
         {
             interstitialCount = "00";
             googleAdmob.CallInter();

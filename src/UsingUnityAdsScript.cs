@@ -72,6 +72,10 @@ public class UsingUnityAdsScript : MonoBehaviour {
 				}});
 				break;
 			}
+			// No ad was ready at the last check: the game ends as on a failed view.
+			if(i == 4){
+				hMgr.InGameEnd();
+			}
 		}
 	}
 

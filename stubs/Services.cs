@@ -101,12 +101,13 @@ namespace UnityEngine.Advertisements
         public Action<ShowResult> resultCallback;
     }
 
-    /// <summary>Ad stand-in: always ready; a shown ad ends with <see cref="result"/> (Finished unless a test sets it).</summary>
+    /// <summary>Ad stand-in: ready and a shown ad ends with <see cref="result"/> (Finished), unless a test sets them.</summary>
     public static class Advertisement
     {
         public static ShowResult result = ShowResult.Finished;
+        public static bool ready = true;
         public static void Initialize(string gameId, bool testMode) { }
-        public static bool IsReady() => true;
+        public static bool IsReady() => ready;
 
         public static void Show(string zoneId, ShowOptions options)
         {

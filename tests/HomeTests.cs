@@ -191,15 +191,30 @@ public class HomeTests
     }
 
     [Fact]
-    public void EveryFifthGameShowsAnInterstitial()
+    public void EveryFifthGameShowsAnInterstitialEvenWhenItTookAContinue()
     {
         var play = Home.Run();
-        for (int game = 1; game <= 5; game++)
+        for (int game = 1; game <= 4; game++)
         {
             Home.End(play);
-            Assert.Equal(game == 5, play.Out.Contains("Admob: interstitial shown"));
             play.Do("tap HideBestScoreWin", "tap PlayGame", "wait 0.6");
         }
+        Assert.DoesNotContain("Admob: interstitial shown", play.Out);
+        Home.Jump(play, right: false);
+        play.Do("wait 1", "tap ShowAdsContinue", "wait 0.6");
+        for (int i = 0; i < 30 && Home.Fever; i++) Home.Jump(play);
+        Home.End(play);
+        Assert.Contains("Admob: interstitial shown", play.Out);
+    }
+
+    [Fact]
+    public void ContinueWithNoAdReadyEndsTheGame()
+    {
+        var play = Home.Run();
+        Home.Jump(play, right: false);
+        play.Do("wait 1");
+        UnityEngine.Advertisements.Advertisement.ready = false;
+        Assert.Contains("BestScoreWin shown", play.Do("tap ShowAdsContinue"));
     }
 
     [Fact]
