@@ -2203,18 +2203,20 @@ public class HomeManger : MonoBehaviour
             // reached.
             if (int.Parse(score) >= int.Parse(achieveScore[i]))
             {
+                // Each callback keeps its own index; the loop's i has moved on when it runs.
+                int achieved = i;
                 Social.ReportProgress(achievements[i], 100.0f,
                 (bool _success) =>
                 {
                     if (_success == true)
                     {
                         if (txt != null)
-                            txt.text = "Achieve Open Success :: " + i;
+                            txt.text = "Achieve Open Success :: " + achieved;
                     }
                     else
                     {
                         if (txt != null)
-                            txt.text = "Achieve Open Fail :: " + i;
+                            txt.text = "Achieve Open Fail :: " + achieved;
                     }
                 });
             }
@@ -2265,6 +2267,7 @@ public class HomeManger : MonoBehaviour
         screenTexture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         screenTexture.Apply();
         byte[] dataToSave = screenTexture.EncodeToPNG();
+        Destroy(screenTexture);
 
         string destination = System.IO.Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
 

@@ -25,16 +25,16 @@ public class TestGameMgr : MonoBehaviour {
 			Ray fireRay = Camera.main.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(fireRay, out hitInfo, 100f)){
 				Debug.Log("hit point : "+hitInfo.point);
+
+				// The target uses the guide's height, so LookAt turns only around the vertical axis.
+				lPosition = new Vector3(hitInfo.point.x,playerY,hitInfo.point.z);
+
+				guide.transform.LookAt(lPosition);
+
+				isMoving = true;
+
+				val = 0;
 			}
-
-			// The target uses the guide's height, so LookAt turns only around the vertical axis.
-			lPosition = new Vector3(hitInfo.point.x,playerY,hitInfo.point.z);
-
-			guide.transform.LookAt(lPosition);
-
-			isMoving = true;
-
-			val = 0;
 		}
 
 		if(isMoving.Equals(true)){
