@@ -53,15 +53,16 @@ public class IntroTownJumpTests
     public void TownNameTagSlidesInNearABuildingWithItsGuideAndBackWhenFar()
     {
         var play = new Play("town");
+        float[] Guide() => new[] { "HalfBlk", "GuidePortrait", "TextBubble" }.Select(n => Play.Obj(n).transform.localScale.x).ToArray();
         Assert.DoesNotContain("NameTag shown", play.Do("tap SelectBtn", "wait 1"));
         Assert.Contains("BuildingName: House", play.Do("tap LeftBtn true", "wait 2", "tap LeftBtn false", "tap SelectBtn", "wait 1"));
-        Assert.Equal(new[] { 0f, 0f, 0f }, new[] { "HalfBlk", "GuidePortrait", "TextBubble" }.Select(n => Play.Obj(n).transform.localScale.x));
+        Assert.Equal(new[] { 0f, 0f, 0f }, Guide());
         play.Do("tap RightBtn true", "wait 3", "tap RightBtn false");
         var shown = play.Do("tap SelectBtn", "wait 0.55");
         Assert.Contains("NameTag shown", shown);
         Assert.Contains("BuildingName: TownHall", shown);
         Assert.Equal("TownHallGuide", Play.Get<Image>("GuidePortrait").sprite.name);
-        Assert.Equal(new[] { 1f, 0f, 0f }, new[] { "HalfBlk", "GuidePortrait", "TextBubble" }.Select(n => Play.Obj(n).transform.localScale.x));
+        Assert.Equal(new[] { 1f, 0f, 0f }, Guide());
         play.Do("wait 0.4");
         Assert.Equal(1, Play.Obj("TextBubble").transform.localScale.x);
         Assert.Contains("NameTag hidden", play.Do("tap RightBtn true", "wait 1.5", "tap RightBtn false", "wait 1"));
@@ -70,6 +71,7 @@ public class IntroTownJumpTests
     }
 
     static Transform Row => Play.Obj("StepCubes").transform;
+    static int Cubes => Enumerable.Range(0, Row.childCount).Count(i => Row.GetChild(i).GetComponent<CubeController>() != null);
     static CubeController Next => Play.Get<GameManager>("GameManager").cubes[1].GetComponent<CubeController>();
 
     /// <summary>Jumps with the next cube's colour, once a colour change that would fall within the jump has passed.</summary>
@@ -80,7 +82,6 @@ public class IntroTownJumpTests
         if (next.boxColor == BColor.Mix) play.Do("tap RedBtn", "tap GreenBtn", "wait 0.3");
         else play.Do(next.boxColor == BColor.Red ? "tap RedBtn" : "tap GreenBtn", "wait 0.3");
     }
-    static int Cubes => Enumerable.Range(0, Row.childCount).Count(i => Row.GetChild(i).GetComponent<CubeController>() != null);
 
     [Fact]
     public void JumpRoundStartsOnLoadAndEachButtonOrKeyJumpsAndScores()
