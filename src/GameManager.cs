@@ -229,7 +229,7 @@ public class GameManager : MonoBehaviour
         GameObject Go;
         for (int i = 0; i < count; i++)
         {
-            Go = Instantiate(inst) as GameObject;
+            Go = Instantiate(inst);
             Go.transform.parent = parentT;
             Go.SetActive(false);
         }

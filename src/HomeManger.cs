@@ -627,7 +627,7 @@ public class HomeManger : MonoBehaviour
         GameObject newStep;
         for (int i = 0; i < count; i++)
         {
-            newStep = Instantiate(step) as GameObject;
+            newStep = Instantiate(step);
             newStep.name = "Step" + i.ToString("00000");
             newStep.transform.parent = stepsPool;
         }
@@ -638,7 +638,7 @@ public class HomeManger : MonoBehaviour
         GameObject newG;
         for (int i = 0; i < count; i++)
         {
-            newG = Instantiate(gold) as GameObject;
+            newG = Instantiate(gold);
             newG.name = "Gold" + i.ToString("00000");
             newG.transform.parent = goldsPool;
         }
@@ -649,7 +649,7 @@ public class HomeManger : MonoBehaviour
         GameObject newGS;
         for (int i = 0; i < count; i++)
         {
-            newGS = Instantiate(stepGreyItem) as GameObject;
+            newGS = Instantiate(stepGreyItem);
             newGS.name = "sGrey" + i.ToString("00000");
             newGS.transform.parent = stepGreyItemsPool;
         }
@@ -927,7 +927,7 @@ public class HomeManger : MonoBehaviour
         newChar.transform.parent = charPos;
         newChar.transform.localPosition = Vector3.zero;
         charPos.GetComponent<CharPosScript>().UserStart();
-        destParticle.GetComponent<Renderer>().material.color = (newChar.GetComponent<CharSetScript>() as CharSetScript).keyColor;
+        destParticle.GetComponent<Renderer>().material.color = newChar.GetComponent<CharSetScript>().keyColor;
 
         if (isContinue.Equals(true))
         {
@@ -1619,7 +1619,7 @@ public class HomeManger : MonoBehaviour
 
         for (int i = 0; i < count; i++)
         {
-            CharTabScript cT = chPurchaseTab.GetChild(i).GetComponent<CharTabScript>() as CharTabScript;
+            CharTabScript cT = chPurchaseTab.GetChild(i).GetComponent<CharTabScript>();
             if (cT.chState.Equals(ChState.noPurchase))
             {
                 if (int.Parse(cT.price) < lowestPrice)

@@ -22,7 +22,7 @@ public class IntroShowCharScript : MonoBehaviour {
 
 	void InstCh(){
 		string isChVal = EncryptC.GetString("SelChar",EncryptC.SecKey());
-		GameObject sObj = (GameObject)Instantiate(character[int.Parse(isChVal)].gameObject);
+		GameObject sObj = Instantiate(character[int.Parse(isChVal)].gameObject);
 		sObj.transform.parent = pStep;
 		sObj.transform.localPosition = Vector3.zero;
 		sObj.name = "SelCh";

@@ -76,7 +76,7 @@ public class LobbyManagerScript : MonoBehaviour {
         QualitySettings.shadowDistance = 40;
 
         // 현재 캐릭터 생성 
-        playerP = Instantiate(playersAll[DataStorageScript.playerSelNum]).gameObject as GameObject;
+        playerP = Instantiate(playersAll[DataStorageScript.playerSelNum]).gameObject;
 
 
         playerP.transform.parent = player;
