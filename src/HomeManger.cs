@@ -1122,7 +1122,7 @@ public class HomeManger : MonoBehaviour
 
         // With more than a third of a second left, a jump of that length lands before the colour
         // changes, so the current colour is shown; otherwise the upcoming ring texture is shown.
-        if (remainChangeTime > 0.33333334f)
+        if (remainChangeTime > 1f / 3f)
         {
             if (sClrL0.Equals(stepClr.red))
             {
@@ -1831,7 +1831,7 @@ public class HomeManger : MonoBehaviour
                 // keeps it to one switch per change.
                 remainChangeTime = (1f - tutSScript.ringScaleVal) / tutSScript.colorChageSpeed;
 
-                if (remainChangeTime < 0.33333334f && isWillColorChange.Equals(false))
+                if (remainChangeTime < 1f / 3f && isWillColorChange.Equals(false))
                 {
                     isWillColorChange = true;
                     StartCoroutine(WillColorChange(remainChangeTime));
