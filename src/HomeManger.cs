@@ -302,9 +302,9 @@ public class HomeManger : MonoBehaviour
         }
     }
 
-    public void SpriteChange(GameObject Unsue)
+    public void SpriteChange(GameObject obj)
     {
-        Unsue.SetActive(!Unsue.activeSelf);
+        obj.SetActive(!obj.activeSelf);
     }
 
     //Tut
