@@ -41,7 +41,7 @@ public class GameManager : MonoBehaviour
     //***캔디 이동할 다음 위치 
     private Vector3 steppingStonesNextPosition;
     //캔디 현재 위치 
-    private Vector3 stepCubesStartPosX;
+    private Vector3 stepCubesStartPos;
 
     [SerializeField]
     private Transform stepCubeIPT;
@@ -92,7 +92,7 @@ public class GameManager : MonoBehaviour
     public AudioClip screamSound;
     public AudioClip bgm;
     public Text score;
-    private int scoreText;
+    private int scoreCount;
 
     [SerializeField]
     private Vector3 bgDefalutPos = new Vector3(0, 0, 35);
@@ -148,8 +148,8 @@ public class GameManager : MonoBehaviour
         // starts every round at the initial difficulty.
         gameEndTimeMax = gameEndTime;
         jumpAddedTimeMax = jumpaddedTime;
-        scoreText = 0;
-        score.text = scoreText.ToString("D4");
+        scoreCount = 0;
+        score.text = scoreCount.ToString("D4");
 
         isStart = true;
 
@@ -351,7 +351,7 @@ public class GameManager : MonoBehaviour
 		if(gameEnd.Equals(false) && anyBtnDown.Equals(false))
 		{
 
-			stepCubesStartPosX = stepCubeS.localPosition;
+			stepCubesStartPos = stepCubeS.localPosition;
 
 			// 점프 사운드 재생 
 			GetComponent<AudioSource>().PlayOneShot(jumpSound);
@@ -387,7 +387,7 @@ public class GameManager : MonoBehaviour
         if (gameEnd.Equals(false) && anyBtnDown.Equals(false))
         {
 
-            stepCubesStartPosX = stepCubeS.localPosition;
+            stepCubesStartPos = stepCubeS.localPosition;
 
             // 점프 사운드 재생 
             GetComponent<AudioSource>().PlayOneShot(jumpSound);
@@ -488,7 +488,7 @@ public class GameManager : MonoBehaviour
 
         // The timer only runs after the first landing scores. The slider shows the remaining
         // fraction: 3.5 s used of 7 gives 0.5.
-        if (scoreText >0)
+        if (scoreCount >0)
         {
             timeToEnd += Time.deltaTime;
             
@@ -511,7 +511,7 @@ public class GameManager : MonoBehaviour
         {
             if(Input.GetKeyDown(KeyCode.Z))
             {
-				stepCubesStartPosX = stepCubeS.localPosition;
+				stepCubesStartPos = stepCubeS.localPosition;
 
 				// 점프 사운드 재생 
 				GetComponent<AudioSource>().PlayOneShot(jumpSound);
@@ -530,7 +530,7 @@ public class GameManager : MonoBehaviour
                 }
             } else if(Input.GetKeyDown(KeyCode.X))
             {
-				stepCubesStartPosX = stepCubeS.localPosition;
+				stepCubesStartPos = stepCubeS.localPosition;
 
 				// 점프 사운드 재생 
 				GetComponent<AudioSource>().PlayOneShot(jumpSound);
@@ -582,7 +582,7 @@ public class GameManager : MonoBehaviour
 				// also when jumpLerpVal reaches 1, so the hop and the platform slide end together.
 				float y = - jumpUpPosition * ((spendTime * jumpSpeed * 2) - 1) * ((spendTime * jumpSpeed * 2) - 1) + jumpUpPosition;
 
-				stepCubeS.localPosition = Vector3.Lerp (stepCubesStartPosX, steppingStonesNextPosition, jumpLerpVal);
+				stepCubeS.localPosition = Vector3.Lerp (stepCubesStartPos, steppingStonesNextPosition, jumpLerpVal);
 
                 bghouses01.position += bgMoveSpeed * Time.deltaTime;
                 bghouses02.position += bgMoveSpeed * Time.deltaTime;
@@ -668,8 +668,8 @@ public class GameManager : MonoBehaviour
 				characterParticle.Stop();
 				isJump = false;
 
-                scoreText++;
-                score.text = scoreText.ToString("D4");
+                scoreCount++;
+                score.text = scoreCount.ToString("D4");
             }
         }
     }
