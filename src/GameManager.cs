@@ -632,8 +632,11 @@ public class GameManager : MonoBehaviour
 
                 // 밟은 발판 칼라 체크 
                 BColor bColor = cubes[0].GetComponent<CubeController>().boxColor;
-                // A wrong colour ends the round.
-                gameEnd = !bColor.Equals(selectedColor);
+                // A wrong colour ends the round; a right one leaves a round the timer ended in this frame ended.
+                if (bColor.Equals(selectedColor).Equals(false))
+                {
+                    gameEnd = true;
+                }
 
 
                 // 캐릭터 애니메이션 초기화.

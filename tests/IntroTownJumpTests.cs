@@ -161,7 +161,7 @@ public class IntroTownJumpTests
     }
 
     [Fact]
-    public void JumpLandingGivesTimeBack()
+    public void JumpLandingGivesTimeBackButNotInTheFrameTheTimerRunsOut()
     {
         var play = new Play("jump");
         var game = Play.Get<GameManager>("GameManager");
@@ -170,6 +170,11 @@ public class IntroTownJumpTests
         float before = Play.Field<float>(game, "timeToEnd");
         Hop(play);
         Play.Near(before + 0.3f - 1.2f, Play.Field<float>(game, "timeToEnd"), 0.05f);
+        Next.boxColor = BColor.Red;
+        play.Do("tap RedBtn");
+        while (Play.Field<float>(game, "jumpLerpVal") <= 1) play.Do("wait 0.0167");
+        Scenes.Set(game, new { timeToEnd = game.gameEndTimeMax });
+        Assert.Contains("으앙 듀금!", play.Do("wait 0.0167", "wait 0.0167"));
     }
 
     [Fact]
